@@ -272,14 +272,13 @@ public class GameController : MonoBehaviour
                 GameObject.FindWithTag("MainCamera").transform.position = camPosZ;
 
                 // Quaternion components are compared here, not Euler angles, so this runs whenever
-                // the y component is nonzero at all. The lerped value is written to boat, not
-                // curBoat.
+                // the y component is nonzero at all.
                 if (curBoat.transform.rotation.y > 0 || curBoat.transform.rotation.y < 0)
                 {
                     var bRotY = Mathf.Lerp(curBoat.transform.rotation.y, 0, 10 * Time.deltaTime);
-                    var boatRotY = boat.transform.rotation;
+                    var boatRotY = curBoat.transform.rotation;
                     boatRotY.y = bRotY;
-                    boat.transform.rotation = boatRotY;
+                    curBoat.transform.rotation = boatRotY;
                 }
 
                 // gyro steering
@@ -301,10 +300,8 @@ public class GameController : MonoBehaviour
                         turnRight = true;
                         turnLeft = false;
                     }
-                    // The left side tests the normalized reading but the right side tests raw
-                    // Input.acceleration. Readings of exactly ±0.04 match none of the three
-                    // branches, so the previous turn flags stay set.
-                    if ((accInp.x > -0.04f) && (Input.acceleration.x < 0.04f))
+                    // Readings of exactly ±0.04 are inside the dead zone.
+                    if ((accInp.x >= -0.04f) && (accInp.x <= 0.04f))
                     {
                         turnRight = false;
                         turnLeft = false;
