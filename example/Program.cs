@@ -98,10 +98,15 @@ public static class Program
     {
         EngineLoop.sceneAsked = null;
         if (scene == "Scene1")
+        {
             controller = Scene1.Load();
+            Console.WriteLine("Scene1 loaded");
+        }
         else
+        {
             EngineLoop.Clear();
-        Console.WriteLine(scene == "Scene1" ? "Scene1 loaded" : scene + " shown (not in this project; load starts Scene1)");
+            Console.WriteLine(scene + " shown (not in this project; load starts Scene1)");
+        }
     }
 
     static void Show()
