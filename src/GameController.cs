@@ -278,6 +278,7 @@ public class GameController : MonoBehaviour
                     var bRotY = Mathf.Lerp(curBoat.transform.rotation.y, 0, 10 * Time.deltaTime);
                     var boatRotY = curBoat.transform.rotation;
                     boatRotY.y = bRotY;
+                    boatRotY.Normalize();
                     curBoat.transform.rotation = boatRotY;
                 }
 

@@ -104,6 +104,13 @@ namespace UnityEngine
             return new Quaternion { x = q.X, y = q.Y, z = q.Z, w = q.W };
         }
 
+        /// <summary>Scales to unit length; a near-zero quaternion becomes identity.</summary>
+        public void Normalize()
+        {
+            float length = MathF.Sqrt(x * x + y * y + z * z + w * w);
+            this = length > 1e-5f ? new Quaternion { x = x / length, y = y / length, z = z / length, w = w / length } : identity;
+        }
+
         public override string ToString()
         {
             return $"({x:0.###}, {y:0.###}, {z:0.###}, {w:0.###})";

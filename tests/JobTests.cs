@@ -194,6 +194,8 @@ public class JobTests
         Assert.InRange(boat.transform.position.z, 29.9f, 30.1f);
         Assert.Equal(boat.transform.position.z - 20, GameObject.FindWithTag("MainCamera").transform.position.z);
         Assert.InRange(boat.transform.rotation.y, -0.001f, 0.001f);
+        // Straightened to a unit quaternion, not one with a shortened y.
+        Assert.Equal(1, boat.transform.rotation.w, 3);
         Assert.Equal(0, controller.boat.transform.rotation.y);
     }
 
