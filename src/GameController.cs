@@ -110,7 +110,7 @@ public class GameController : MonoBehaviour
         if (gameMode == 1 && controlPriority == 1)
         {
             // gyro steering
-            ((onscreen_steer)curBoat.GetComponent<onscreen_steer>()).enabled = false;
+            curBoat.GetComponent<onscreen_steer>().enabled = false;
             // The second assignment replaces the first, so all rotation axes end up frozen.
             curBoat.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationY;
             curBoat.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
@@ -118,7 +118,7 @@ public class GameController : MonoBehaviour
 
         if (gameMode == 1 && controlPriority == 2)
         {
-            ((onscreen_steer)curBoat.GetComponent<onscreen_steer>()).enabled = true;
+            curBoat.GetComponent<onscreen_steer>().enabled = true;
         }
 
         // Challenger Mode
