@@ -606,7 +606,7 @@ public class GameController : MonoBehaviour
     {
         // Width and height are scaled separately. On a 1920x1080 screen the ratios are 1.5 and
         // 1.35, so the layout stretches rather than letterboxing.
-        Vector2 resizeRatio = new Vector2(Screen.width / UnityScript.Lang.UnityBuiltins.parseFloat(screenWidth), Screen.height / UnityScript.Lang.UnityBuiltins.parseFloat(screenHeight));
+        Vector2 resizeRatio = new Vector2(Screen.width / (float)screenWidth, Screen.height / (float)screenHeight);
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(resizeRatio.x, resizeRatio.y, 1f));
     }
 
