@@ -80,31 +80,26 @@ public class GameController : MonoBehaviour
         // Race mode centers only the chosen boat at x = 0.
         if (gameMode == 1)
         {
-            int z = 0;
-            var boatPosZ = curBoat.transform.position;
-            boatPosZ.x = z;
-            curBoat.transform.position = boatPosZ;
+            var boatPosX = curBoat.transform.position;
+            boatPosX.x = 0;
+            curBoat.transform.position = boatPosX;
         }
         // Challenger mode centers all four boats at x = 0, whether or not they are active.
         if (gameMode == 2)
         {
             curBoat.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationY;
-            int z = 0;
-            var boatPosZ = boat.transform.position;
-            boatPosZ.x = z;
-            boat.transform.position = boatPosZ;
-            z = 0;
-            var boatPosZ1 = boat2.transform.position;
-            boatPosZ1.x = z;
-            boat2.transform.position = boatPosZ1;
-            z = 0;
-            var boatPosZ2 = boat3.transform.position;
-            boatPosZ2.x = z;
-            boat3.transform.position = boatPosZ2;
-            z = 0;
-            var boatPosZ3 = boat4.transform.position;
-            boatPosZ3.x = z;
-            boat4.transform.position = boatPosZ3;
+            var boatPosX = boat.transform.position;
+            boatPosX.x = 0;
+            boat.transform.position = boatPosX;
+            var boat2PosX = boat2.transform.position;
+            boat2PosX.x = 0;
+            boat2.transform.position = boat2PosX;
+            var boat3PosX = boat3.transform.position;
+            boat3PosX.x = 0;
+            boat3.transform.position = boat3PosX;
+            var boat4PosX = boat4.transform.position;
+            boat4PosX.x = 0;
+            boat4.transform.position = boat4PosX;
         }
 
         if (gameMode == 1 && controlPriority == 1)
