@@ -477,7 +477,7 @@ public class GameController : MonoBehaviour
         // requires the other two flags to be false.
         if (isGP && !isGO && !isRO)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), fadeTexture);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), fadeTexture);
             GUI.DrawTexture(new Rect(200, 180, 887, 541), pauseLogo);
 
             GUI.Label(new Rect(420, 280, 10, 10), "PAUSED", paused);
@@ -502,7 +502,7 @@ public class GameController : MonoBehaviour
         }
         if (!isGP && !isGO && isRO)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), fadeTexture);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), fadeTexture);
 
             if (finishNo == 1)
             {
@@ -566,7 +566,7 @@ public class GameController : MonoBehaviour
 
             }
 
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), fadeTexture);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), fadeTexture);
             GUI.DrawTexture(new Rect(200, 180, 887, 541), GOLogo);
             GUI.Label(new Rect(320, 280, 10, 10), "GAME OVER", over);
 
